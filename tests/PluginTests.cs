@@ -4,12 +4,14 @@ using System.Reflection;
 using RoR2;
 using RoR2.Artifacts;
 using UnityEngine;
+using UnityEngine.AddressableAssets;
 using Xunit;
 
 namespace BossDropRewardDelay.Tests;
 
 public class PluginTests
 {
+	private const string OptionPickupKey = "RoR2/DLC1/OptionPickup/OptionPickup.prefab";
 	private readonly StringWriter log = new();
 
 	public PluginTests()
@@ -18,6 +20,7 @@ public class PluginTests
 		typeof(Plugin).GetMethod("Awake", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new Plugin(), null);
 		typeof(GameAssets).GetField("optionPickupPrefab", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		typeof(GameAssets).GetField("triedToLoad", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+		Addressables.Assets.Clear();
 		Console.SetOut(log);
 	}
 
@@ -48,5 +51,24 @@ public class PluginTests
 		Assert.Single(drop.Cubes);
 		Assert.Same(drop.ChosenCubeItems, drop.ChosenFor(true));
 		Assert.Same(drop.ChosenOrbItems, drop.ChosenFor(false));
+	}
+
+	[Fact]
+	public void OrbPrefabIsLoadedByKeyAndKept()
+	{
+		var prefab = new GameObject();
+		Addressables.Assets[OptionPickupKey] = prefab;
+		Assert.Same(prefab, GameAssets.OptionPickupPrefab);
+		Addressables.Assets.Clear();
+		Assert.Same(prefab, GameAssets.OptionPickupPrefab);
+	}
+
+	[Fact]
+	public void OrbPrefabFallsBackToTheChest()
+	{
+		var orb = new GameObject();
+		Addressables.Assets["RoR2/DLC1/OptionChest/OptionChest.prefab"] = new GameObject(new OptionChestBehavior { pickupPrefab = orb });
+		Assert.Same(orb, GameAssets.OptionPickupPrefab);
+		Assert.Contains($"Failed to load '{OptionPickupKey}'", log.ToString());
 	}
 }
