@@ -1,9 +1,5 @@
 using System.Collections.Generic;
 using RoR2;
-using RoR2.Networking;
-using UnityEngine;
-using UnityEngine.Networking;
-using Object = UnityEngine.Object;
 
 namespace BossDropRewardDelay;
 

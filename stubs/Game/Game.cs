@@ -55,12 +55,6 @@ namespace RoR2.Artifacts
 	}
 }
 
-namespace RoR2.Networking
-{
-	// Lets `using RoR2.Networking;` resolve.
-	public static class NetworkingNamespace { }
-}
-
 namespace BepInEx
 {
 	[AttributeUsage(AttributeTargets.Class)]
