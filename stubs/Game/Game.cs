@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using BepInEx.Logging;
 using UnityEngine;
-using UnityEngine.Networking;
 
 namespace UnityEngine
 {
@@ -27,21 +26,16 @@ namespace UnityEngine
 	}
 }
 
-namespace UnityEngine.Networking
-{
-	public class NetworkBehaviour : MonoBehaviour { }
-}
-
 namespace RoR2
 {
 	public struct PickupIndex { }
 
-	public class PickupPickerController : NetworkBehaviour
+	public class PickupPickerController : MonoBehaviour
 	{
 		public struct Option { }
 	}
 
-	public class OptionChestBehavior : NetworkBehaviour
+	public class OptionChestBehavior : MonoBehaviour
 	{
 		public GameObject pickupPrefab;
 	}
